@@ -18,15 +18,15 @@ namespace IconUtils
 				.Select(x => x.Replace(srcDirectory, ""))
 				.ToArray();
 
-			var baseUrl = "http://game-icons.net/";
+			var baseUrl = Environment.GetEnvironmentVariable("ICONS_BASE_URL") ?? "http://game-icons.net/";
 
 			List<Icon> icons = new List<Icon>();
 
 			foreach (var file in allFiles)
 			{
-				// Maps a local file path to its page on the site by dropping the "\svg" folder
+				// Maps a local file path to its page on the site by dropping the "svg" folder
 				// segment and swapping the extension to ".html".
-				string localPath = file.Replace(@"\svg", "").Replace(".svg", ".html");
+				string localPath = file.Replace(System.IO.Path.DirectorySeparatorChar + "svg", "").Replace(".svg", ".html");
 				var iconUrl = baseUrl + localPath;
 
 				var client = new WebClient();
@@ -43,8 +43,8 @@ namespace IconUtils
 				}
 			}
 
-			// Requires at least two command-line arguments; the second is the output JSON path.
-			System.IO.File.WriteAllText(args[1], Newtonsoft.Json.JsonConvert.SerializeObject(icons));
+			// The one command-line argument is the output JSON path.
+			System.IO.File.WriteAllText(args[0], Newtonsoft.Json.JsonConvert.SerializeObject(icons));
 		}
 
 		class Icon
